@@ -35,13 +35,19 @@ public class GameTests
 
     static int Arrow(int tip) => Array.IndexOf(Arrows, Find("tip_" + tip).GetComponent<SpriteRenderer>().sprite.name.Substring(6));
 
-    // The arrow key that the tip shows.
-    static string Key(int tip) => new[] { "UpArrow", "DownArrow", "LeftArrow", "RightArrow" }[Arrow(tip)];
+    static readonly string[] Keys = { "UpArrow", "DownArrow", "LeftArrow", "RightArrow" };
+
+    // The arrow key that the tip shows, and one that it doesn't.
+    static string Key(int tip) => Keys[Arrow(tip)];
+    static string Wrong(int tip) => Keys[(Arrow(tip) + 1) % 4];
+
+    // Space, then the countdown: stage 1 has begun and runs 9 s more.
+    void Begin() => Play("Space", "wait 5");
 
     static string Timer() => string.Concat(Enumerable.Range(0, 5).Select(i =>
         Find("time_" + i).GetComponent<UnityEngine.UI.Image>().sprite.name.Replace("digit_dain", ".").Replace("digit_", "")));
 
-    static string[] Fruits() => Engine.Objects.Where(o => o.GetComponent<FuitsManager>() != null && o.activeSelf).Select(o => o.name).ToArray();
+    static GameObject[] Fruits() => Engine.Objects.Where(o => o.GetComponent<FuitsManager>() != null && o.activeSelf).ToArray();
 
     [Fact]
     public void TitleThenCountdownThenTheFirstStage()
@@ -64,5 +70,59 @@ public class GameTests
         Assert.Equal(5, Fruits().Length);
         Assert.Contains("gun_1 gun_2 gun_3 gun_4 gun_5 gun_6 ", Host.Screen());
         Assert.Equal("09.00", Timer());
+    }
+
+    [Fact]
+    public void ARightKeyShootsItsFruitWhichIsGoneLater()
+    {
+        Begin();
+        var fruits = Fruits();
+        Assert.Matches("panda_ui_cards_0\\d\n打对了", Play(Key(0)));
+        Assert.Equal(Find("tip_0").transform.position.x + 0.05f, Find("buling(Clone)").transform.position.x);
+        Assert.Equal(fruits[0].transform.position.x + 0.05f, Find("shoot(Clone)").transform.position.x);
+
+        string printed = Play("wait 1");
+        Assert.Contains("碰到子弹\nanimator " + fruits[0].name + ": isDie = True\naudio: PlayOneShot mon_water_hit_0", printed);
+        Assert.True(fruits[0].GetComponent<Animator>().GetBool("isDie"));
+        Assert.Equal(fruits.Skip(1), Fruits());
+        Assert.Null(Find("buling(Clone)"));
+        Assert.Null(Find("shoot(Clone)"));
+        Assert.Contains("gun_5 time_0", Host.Screen());
+    }
+
+    [Fact]
+    public void RightButtonsShootInTheTipsOrder()
+    {
+        Begin();
+        var fruits = Fruits();
+        string[] buttons = { "def_button_up", "def_button_down", "def_button_left", "def_button_right" };
+        string sound = "panda_ui_cards_0" + (Arrow(0) + 1);
+        string printed = Play("BuildManager." + buttons[Arrow(0)], "BuildManager." + buttons[Arrow(1)]);
+        Assert.Contains("打对了\naudio: PlayOneShot " + sound, printed);
+        Assert.Equal(2, Regex.Matches(printed, "打对了").Count);
+        var bullets = Engine.Objects.Where(o => o.name == "shoot(Clone)").Select(o => o.transform.position.x);
+        Assert.Equal(fruits.Take(2).Select(f => f.transform.position.x + 0.05f), bullets);
+    }
+
+    [Fact]
+    public void AWrongPressCostsAShotAndKeepsTheTip()
+    {
+        Begin();
+        string printed = Play(Wrong(0));
+        Assert.Contains("打错了，子弹减少1", printed);
+        Assert.NotNull(Find("buling(Clone)"));
+        Assert.Null(Find("shoot(Clone)"));
+
+        Assert.Contains("打对了", Play(Key(0), "wait 1"));
+        Assert.Equal(4, Fruits().Length);
+        Assert.Contains("gun_4 time_0", Host.Screen());
+    }
+
+    [Fact]
+    public void ArrowsShootNothingBeforeTheStage()
+    {
+        string printed = Play("UpArrow", "BuildManager.def_button_up", "Space", "wait 2", "DownArrow", "BuildManager.def_button_down");
+        Assert.DoesNotContain("打", printed);
+        Assert.DoesNotContain("(Clone)", printed);
     }
 }
