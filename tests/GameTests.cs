@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -43,6 +44,14 @@ public class GameTests
 
     // Space, then the countdown: stage 1 has begun and runs 9 s more.
     void Begin() => Play("Space", "wait 5");
+
+    // Hits the stage's first tips, then waits until the next stage or the result comes.
+    string Stage(int hits)
+    {
+        string printed = string.Concat(Enumerable.Range(0, hits).Select(i => Play(Key(i))));
+        for (int i = 0; i < 50 && !Regex.IsMatch(printed, "系统生成序列|结束了"); i++) printed += Play("wait 0.25");
+        return printed;
+    }
 
     static string Timer() => string.Concat(Enumerable.Range(0, 5).Select(i =>
         Find("time_" + i).GetComponent<UnityEngine.UI.Image>().sprite.name.Replace("digit_dain", ".").Replace("digit_", "")));
@@ -124,5 +133,70 @@ public class GameTests
         string printed = Play("UpArrow", "BuildManager.def_button_up", "Space", "wait 2", "DownArrow", "BuildManager.def_button_down");
         Assert.DoesNotContain("打", printed);
         Assert.DoesNotContain("(Clone)", printed);
+    }
+
+    [Fact]
+    public void AStageEndsOnTimeOnAllHitsOrOnTheLastShot()
+    {
+        Begin();
+        var firstFruits = Fruits();
+        Assert.Contains("阶段时间到了1", Play("wait 9"));
+        Assert.Equal("00.00", Timer());
+        Assert.Contains(" nextTip ", Host.Screen());
+        Assert.Contains("系统生成序列", Play("wait 2"));
+        Play("wait 1");
+        Assert.Equal("07.00", Timer());
+        Assert.Empty(Fruits().Intersect(firstFruits));
+        Assert.Equal(5, Fruits().Length);
+
+        Assert.Contains("挑战成功1", Play(Enumerable.Range(0, 5).Select(Key).ToArray()));
+        Assert.DoesNotContain("打", Play(Key(0), "wait 1"));
+        Play("wait 1", "wait 0.5");
+        Assert.Contains("gun_6 time_0", Host.Screen());
+
+        string printed = Play(Enumerable.Repeat(Wrong(0), 6).ToArray());
+        Assert.Equal(5, Regex.Matches(printed, "打错了").Count);
+        Assert.EndsWith("子弹用完1", printed.Split('\n').Reverse().Skip(2).First());
+    }
+
+    [Fact]
+    public void SeventeenHitsWinWithTheScoreShown()
+    {
+        Begin();
+        string printed = string.Concat(new[] { 5, 5, 5, 2, 0 }.Select(Stage));
+        Assert.Contains(" lastTip ", printed);
+        Assert.Contains("结束了！！1\naudio: PlayOneShot waterbuoy_game_win", printed);
+        Assert.StartsWith("screen: gameOverTip1 tip_0", Host.Screen());
+        Assert.Contains("gameOverTip1_score_0=digit_Num_1 gameOverTip1_score_1=digit_Num_7 gameOverTip2_score_0=digit_Num_1 gameOverTip2_score_1=digit_Num_7", Host.Screen());
+    }
+
+    [Fact]
+    public void SixteenHitsLoseWithTheScoreShown()
+    {
+        Begin();
+        string printed = string.Concat(new[] { 5, 5, 5, 1 }.Select(Stage)) + Play("wait 0.25");
+        Assert.InRange(float.Parse(Timer(), CultureInfo.InvariantCulture), 2.5f, 3f);
+        Assert.Contains("waterbuoy_game_lose", printed + Stage(0));
+        Assert.StartsWith("screen: gameOverTip2 tip_0", Host.Screen());
+        Assert.Contains("gameOverTip1_score_0=digit_Num_1 gameOverTip1_score_1=digit_Num_6 gameOverTip2_score_0=digit_Num_1 gameOverTip2_score_1=digit_Num_6", Host.Screen());
+    }
+
+    [Fact]
+    public void RestartRunsTheCountdownAndANewGameFromNoScore()
+    {
+        Begin();
+        foreach (int hits in new[] { 5, 0, 0, 0, 0 }) Stage(hits);
+        Assert.Contains("gameOverTip2_score_0=digit_Num_5", Host.Screen());
+        Assert.Contains("air_ui_", Play("BuildManager.def_reStartGame"));
+        Assert.DoesNotContain("gameOverTip2 ", Host.Screen());
+
+        string printed = Play("wait 5");
+        Assert.Equal(3, Regex.Matches(printed, "oculus_ui_count").Count);
+        Assert.Contains("系统生成序列", printed);
+        Assert.Equal("09.00", Timer());
+        Assert.Contains("gun_6 time_0", Host.Screen());
+        foreach (int hits in new[] { 0, 0, 0, 0, 0 }) Stage(hits);
+        Assert.Contains("gameOverTip2 ", Host.Screen());
+        Assert.Contains("gameOverTip2_score_0=digit_Num_0", Host.Screen());
     }
 }
