@@ -199,4 +199,44 @@ public class GameTests
         Assert.Contains("gameOverTip2 ", Host.Screen());
         Assert.Contains("gameOverTip2_score_0=digit_Num_0", Host.Screen());
     }
+
+    [Fact]
+    public void HelpShowsAndHides()
+    {
+        Assert.Contains("audio: PlayOneShot waterbuoy_game_click", Play("BuildManager.def_show_help"));
+        Assert.Equal("screen: btn_Start imageTitle helpTip", Host.Screen());
+        Assert.Contains("audio: PlayOneShot waterbuoy_game_count", Play("BuildManager.def_hide_help"));
+        Assert.Equal("screen: btn_Start imageTitle", Host.Screen());
+    }
+
+    [Fact]
+    public void ExitMidStageReloadsTheTitle()
+    {
+        Begin();
+        var audio = AudioManager.Instance;
+        string printed = Play(Key(0), "BuildManager.def_exitGame", "wait 1");
+        Assert.Matches("audio: Stop Event_bgm_1[01]\naudio: Play Event_bgm_1[01]\n", printed);
+        Assert.Equal("screen: btn_Start imageTitle", Host.Screen());
+        Assert.Empty(Fruits());
+        Assert.NotSame(audio, AudioManager.Instance);
+        Assert.Equal("Game", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void TheCreatorLinkReachesOpenURLAndPlayGoesOn()
+    {
+        string printed = Play("BuildManager.def_go_my", "Space");
+        Assert.Contains("OpenURL: https://creator.example/\n", printed);
+        Assert.Contains("Exception", printed);
+        Assert.Contains("air_ui_", printed);
+    }
+
+    [Fact]
+    public void MusicPausesAndResumes()
+    {
+        string music = Regex.Match(begun, "Play (Event_bgm_1[01])").Groups[1].Value;
+        string printed = Play("AudioManager.PauseMusic", "AudioManager.rePlayMusic x");
+        Assert.Contains("audio: Pause " + music + "\n", printed);
+        Assert.Contains("audio: UnPause " + music + "\n", printed);
+    }
 }
