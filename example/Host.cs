@@ -63,7 +63,7 @@ public static class Host
 
     public static string Screen()
     {
-        var shown = Engine.Objects.Where(o => o.activeSelf).Select(o =>
+        var shown = Engine.Objects.Where(o => o.activeInHierarchy).Select(o =>
         {
             var sprite = o.GetComponent<Image>()?.sprite ?? o.GetComponent<SpriteRenderer>()?.sprite;
             return sprite == null ? null : sprite.name == o.name ? o.name : o.name + "=" + sprite.name;
@@ -108,8 +108,8 @@ public static class Host
         build.numberImages = Enumerable.Range(0, 10).Select(i => Art("digit_" + i)).Append(Art("digit_dain")).ToArray();
         build.numberImages2 = Enumerable.Range(0, 10).Select(i => Art("digit_Num_" + i)).ToArray();
         build.TimeObj = Enumerable.Range(0, 5).Select(i => UI("time_" + i, null)).ToArray();
-        build.TimeObj2 = Enumerable.Range(0, 2).Select(i => UI("gameOverTip1_score_" + i, null)).ToArray();
-        build.TimeObj3 = Enumerable.Range(0, 2).Select(i => UI("gameOverTip2_score_" + i, null)).ToArray();
+        build.TimeObj2 = Enumerable.Range(0, 2).Select(i => Child(UI("gameOverTip1_score_" + i, null), build.gameOverTip1)).ToArray();
+        build.TimeObj3 = Enumerable.Range(0, 2).Select(i => Child(UI("gameOverTip2_score_" + i, null), build.gameOverTip2)).ToArray();
 
         build.fuitPrefabs = new[] { "apple", "banana", "grape", "pear" }.Select(name =>
         {
@@ -149,6 +149,13 @@ public static class Host
     static GameObject Place(GameObject obj, float x, float y)
     {
         obj.transform.position = new Vector3(x, y, 0f);
+        return obj;
+    }
+
+    // Shown only while its parent is.
+    static GameObject Child(GameObject obj, GameObject parent)
+    {
+        obj.transform.parent = parent.transform;
         return obj;
     }
 

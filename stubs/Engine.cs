@@ -82,7 +82,7 @@ namespace UnityStandIn
             invokes.Add((behaviour, method, time + t));
 
         static List<MonoBehaviour> Behaviours() =>
-            objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         static void Send(Component target, string message, params object[] args)
         {
@@ -93,7 +93,7 @@ namespace UnityStandIn
         // Each start of a contact sends OnTriggerEnter2D(the other collider) to both objects' behaviours.
         static void Touch()
         {
-            var colliders = objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Collider2D>()).ToList();
+            var colliders = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider2D>()).ToList();
             var touching = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {

@@ -37,6 +37,7 @@ namespace UnityEngine
         }
 
         public bool activeSelf { get; private set; } = true;
+        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; }
 
@@ -79,6 +80,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 position { get; set; }
+        public Transform parent { get; set; }
     }
 
     public struct Vector2

@@ -167,7 +167,8 @@ public class GameTests
         Assert.Contains(" lastTip ", printed);
         Assert.Contains("结束了！！1\naudio: PlayOneShot waterbuoy_game_win", printed);
         Assert.StartsWith("screen: gameOverTip1 tip_0", Host.Screen());
-        Assert.Contains("gameOverTip1_score_0=digit_Num_1 gameOverTip1_score_1=digit_Num_7 gameOverTip2_score_0=digit_Num_1 gameOverTip2_score_1=digit_Num_7", Host.Screen());
+        Assert.Contains(" gameOverTip1_score_0=digit_Num_1 gameOverTip1_score_1=digit_Num_7 ", Host.Screen());
+        Assert.DoesNotContain("gameOverTip2", Host.Screen());
     }
 
     [Fact]
@@ -178,7 +179,8 @@ public class GameTests
         Assert.InRange(float.Parse(Timer(), CultureInfo.InvariantCulture), 2.5f, 3f);
         Assert.Contains("waterbuoy_game_lose", printed + Stage(0));
         Assert.StartsWith("screen: gameOverTip2 tip_0", Host.Screen());
-        Assert.Contains("gameOverTip1_score_0=digit_Num_1 gameOverTip1_score_1=digit_Num_6 gameOverTip2_score_0=digit_Num_1 gameOverTip2_score_1=digit_Num_6", Host.Screen());
+        Assert.Contains(" gameOverTip2_score_0=digit_Num_1 gameOverTip2_score_1=digit_Num_6 ", Host.Screen());
+        Assert.DoesNotContain("gameOverTip1", Host.Screen());
     }
 
     [Fact]
@@ -188,7 +190,7 @@ public class GameTests
         foreach (int hits in new[] { 5, 0, 0, 0, 0 }) Stage(hits);
         Assert.Contains("gameOverTip2_score_0=digit_Num_5", Host.Screen());
         Assert.Contains("air_ui_", Play("BuildManager.def_reStartGame"));
-        Assert.DoesNotContain("gameOverTip2 ", Host.Screen());
+        Assert.DoesNotContain("gameOverTip2", Host.Screen());
 
         string printed = Play("wait 5");
         Assert.Equal(3, Regex.Matches(printed, "oculus_ui_count").Count);
