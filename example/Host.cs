@@ -9,6 +9,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -38,20 +39,20 @@ public static class Host
         Console.WriteLine("> " + line);
         string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         string[] call = words.Length > 0 ? words[0].Split('.') : new string[0];
-        if (words.Length == 2 && words[0] == "wait")
+        var type = call.Length == 2 ? typeof(Host).Assembly.GetType(call[0]) : null;
+        var target = type == null ? null : Engine.Objects.Select(o => o.GetComponent(type)).FirstOrDefault(c => c != null);
+        if (words.Length == 2 && words[0] == "wait"
+            && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
         {
-            int frames = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / Step);
-            for (int i = 0; i < frames; i++) Engine.Frame(Step);
+            for (int i = 0; i < (int)Math.Round(seconds / Step); i++) Engine.Frame(Step);
         }
         else if (words.Length == 1 && Enum.TryParse(words[0], out KeyCode key))
         {
             Engine.Press(key);
             Engine.Frame(Step);
         }
-        else if (call.Length == 2 && typeof(Host).Assembly.GetType(call[0]) is Type type
-            && type.GetMethod(call[1]) is var method && method != null)
+        else if (target != null && type.GetMethod(call[1]) is MethodInfo method)
         {
-            var target = Engine.Objects.Select(o => o.GetComponent(type)).First(c => c != null);
             Engine.Call(target, method, words.Skip(1).ToArray<object>());
         }
         else
