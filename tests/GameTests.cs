@@ -159,28 +159,19 @@ public class GameTests
         Assert.EndsWith("子弹用完1", printed.Split('\n').Reverse().Skip(2).First());
     }
 
-    [Fact]
-    public void SeventeenHitsWinWithTheScoreShown()
+    [Theory]
+    [InlineData(2, "gameOverTip1", "gameOverTip2", "win", "7")]
+    [InlineData(1, "gameOverTip2", "gameOverTip1", "lose", "6")]
+    public void SeventeenHitsWinAndFewerLoseWithTheScoreShown(int stageFourHits, string panel, string other, string sound, string lastDigit)
     {
         Begin();
-        string printed = string.Concat(new[] { 5, 5, 5, 2, 0 }.Select(Stage));
+        string printed = string.Concat(new[] { 5, 5, 5, stageFourHits }.Select(Stage)) + Play("wait 0.25");
         Assert.Contains(" lastTip ", printed);
-        Assert.Contains("结束了！！1\naudio: PlayOneShot waterbuoy_game_win", printed);
-        Assert.StartsWith("screen: gameOverTip1 tip_0", Host.Screen());
-        Assert.Contains(" gameOverTip1_score_0=digit_Num_1 gameOverTip1_score_1=digit_Num_7 ", Host.Screen());
-        Assert.DoesNotContain("gameOverTip2", Host.Screen());
-    }
-
-    [Fact]
-    public void SixteenHitsLoseWithTheScoreShown()
-    {
-        Begin();
-        string printed = string.Concat(new[] { 5, 5, 5, 1 }.Select(Stage)) + Play("wait 0.25");
         Assert.InRange(float.Parse(Timer(), CultureInfo.InvariantCulture), 2.5f, 3f);
-        Assert.Contains("waterbuoy_game_lose", printed + Stage(0));
-        Assert.StartsWith("screen: gameOverTip2 tip_0", Host.Screen());
-        Assert.Contains(" gameOverTip2_score_0=digit_Num_1 gameOverTip2_score_1=digit_Num_6 ", Host.Screen());
-        Assert.DoesNotContain("gameOverTip1", Host.Screen());
+        Assert.Contains("结束了！！1\naudio: PlayOneShot waterbuoy_game_" + sound, Stage(0));
+        Assert.StartsWith("screen: " + panel + " tip_0", Host.Screen());
+        Assert.Contains($" {panel}_score_0=digit_Num_1 {panel}_score_1=digit_Num_{lastDigit} ", Host.Screen());
+        Assert.DoesNotContain(other, Host.Screen());
     }
 
     [Fact]
