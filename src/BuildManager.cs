@@ -612,9 +612,9 @@ tipButtom[i].GetComponent<SpriteRenderer>().sprite = tipButtomSprite[spriteNum2]
     public void SetDisplayedNumber2(GameObject[] numberImage, float number)
     {
 
-        // The score is an int here, so no decimal point appears. Example: 23 gives "23", which
-        // fills the first two images.
-        string numberStr = number.ToString();
+        // The score is an int here, so no decimal point appears. Example: 23 gives "23" and 5 gives
+        // "05", so both images are set and none keeps a digit of an earlier score.
+        string numberStr = number.ToString("00");
 
         string numberName = "digit_Num_";
         for (int i = 0; i < numberStr.Length; i++)

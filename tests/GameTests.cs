@@ -178,8 +178,8 @@ public class GameTests
     public void RestartRunsTheCountdownAndANewGameFromNoScore()
     {
         Begin();
-        foreach (int hits in new[] { 5, 0, 0, 0, 0 }) Stage(hits);
-        Assert.Contains("gameOverTip2_score_0=digit_Num_5", Host.Screen());
+        foreach (int hits in new[] { 5, 5, 5, 0, 0 }) Stage(hits);
+        Assert.Contains("gameOverTip2_score_0=digit_Num_1 gameOverTip2_score_1=digit_Num_5", Host.Screen());
         Assert.Contains("air_ui_", Play("BuildManager.def_reStartGame"));
         Assert.DoesNotContain("gameOverTip2", Host.Screen());
 
@@ -190,7 +190,7 @@ public class GameTests
         Assert.Contains("gun_6 time_0", Host.Screen());
         foreach (int hits in new[] { 0, 0, 0, 0, 0 }) Stage(hits);
         Assert.Contains("gameOverTip2 ", Host.Screen());
-        Assert.Contains("gameOverTip2_score_0=digit_Num_0", Host.Screen());
+        Assert.Contains("gameOverTip2_score_0=digit_Num_0 gameOverTip2_score_1=digit_Num_0", Host.Screen());
     }
 
     [Fact]
