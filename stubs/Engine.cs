@@ -43,13 +43,13 @@ namespace UnityStandIn
         {
             Time.deltaTime = deltaTime;
             time += deltaTime;
-            foreach (var behaviour in Behaviours().Where(b => !b.started))
+            foreach (var behaviour in Active<MonoBehaviour>().Where(b => !b.started))
             {
                 behaviour.started = true;
                 Send(behaviour, "Start");
             }
             Touch();
-            foreach (var behaviour in Behaviours().Where(b => b.started)) Send(behaviour, "Update");
+            foreach (var behaviour in Active<MonoBehaviour>().Where(b => b.started)) Send(behaviour, "Update");
             foreach (var due in invokes.Where(i => i.due <= time).ToList())
             {
                 invokes.Remove(due);
@@ -81,8 +81,9 @@ namespace UnityStandIn
         internal static void Invoke(MonoBehaviour behaviour, string method, float t) =>
             invokes.Add((behaviour, method, time + t));
 
-        static List<MonoBehaviour> Behaviours() =>
-            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+        // The components of that type on the objects that are active in play.
+        static List<T> Active<T>() =>
+            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 
         static void Send(Component target, string message, params object[] args)
         {
@@ -93,7 +94,7 @@ namespace UnityStandIn
         // Each start of a contact sends OnTriggerEnter2D(the other collider) to both objects' behaviours.
         static void Touch()
         {
-            var colliders = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider2D>()).ToList();
+            var colliders = Active<Collider2D>();
             var touching = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
