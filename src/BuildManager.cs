@@ -347,11 +347,11 @@ else
                     Instantiate(bulingObj, new Vector2(tipX, tipY), Quaternion.identity);
                     if(currentIndex < spriteNum.Length)
                     {
-                    //检测子弹是否耗尽
+                    //检测子弹是否耗尽；打中的最后一发先计分，在下面结束阶段
 
 
 gunNum--;
-    if (gunNum <= 0)
+    if (gunNum <= 0 && i != spriteNum[currentIndex])
     {
         if (gameLV < 4)
         {
@@ -401,9 +401,9 @@ gunNum--;
 
                         shootNum++;
 
-            if (currentIndex >= spriteNum.Length)
+            if (currentIndex >= spriteNum.Length || gunNum <= 0)
                         {
-                            //挑战完成
+                            //挑战完成，或打中的最后一发用完子弹
 
 if (gameLV < 4)
                 {
@@ -830,11 +830,11 @@ public void def_button_right()
                     Instantiate(bulingObj, new Vector2(tipX, tipY), Quaternion.identity);
                     if(currentIndex < spriteNum.Length)
                     {
-                    //检测子弹是否耗尽
+                    //检测子弹是否耗尽；打中的最后一发先计分，在下面结束阶段
 
 
 gunNum--;
-    if (gunNum <= 0)
+    if (gunNum <= 0 && buttonKey != spriteNum[currentIndex])
     {
         if (gameLV < 4)
         {
@@ -885,9 +885,9 @@ gunNum--;
 
                         shootNum++;
 
-            if (currentIndex >= spriteNum.Length)
+            if (currentIndex >= spriteNum.Length || gunNum <= 0)
                         {
-                            //挑战完成
+                            //挑战完成，或打中的最后一发用完子弹
 
 if (gameLV < 4)
                 {

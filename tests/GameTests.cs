@@ -111,6 +111,9 @@ public class GameTests
         Assert.Equal(2, Regex.Matches(printed, "打对了").Count);
         var bullets = Engine.Objects.Where(o => o.name == "shoot(Clone)").Select(o => o.transform.position.x);
         Assert.Equal(fruits.Take(2).Select(f => f.transform.position.x + 0.05f), bullets);
+
+        // A miss, then the last three tips: the sixth shot hits the last fruit and ends the stage.
+        Assert.Contains("挑战成功1", Play(new[] { (Arrow(2) + 1) % 4, Arrow(2), Arrow(3), Arrow(4) }.Select(a => "BuildManager." + buttons[a]).ToArray()));
     }
 
     [Fact]
@@ -125,6 +128,7 @@ public class GameTests
         Assert.Contains("打对了", Play(Key(0), "wait 1"));
         Assert.Equal(4, Fruits().Length);
         Assert.Contains("gun_4 time_0", Host.Screen());
+        Assert.Contains("挑战成功1", Play(Key(1), Key(2), Key(3), Key(4)));
     }
 
     [Fact]
