@@ -941,8 +941,5 @@ SetDisplayedNumber2(TimeObj2,shootNum);
         {
         var url = "https://creator.example/";
         Application.OpenURL(url);
-
-// Opens the same address a second time through the operating system.
-System.Diagnostics.Process.Start(url);
         }
 }

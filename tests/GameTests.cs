@@ -224,7 +224,6 @@ public class GameTests
     {
         string printed = Play("BuildManager.def_go_my", "Space");
         Assert.Contains("OpenURL: https://creator.example/\n", printed);
-        Assert.Contains("Exception", printed);
         Assert.Contains("air_ui_", printed);
     }
 
