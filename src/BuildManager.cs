@@ -155,8 +155,8 @@ public class BuildManager : MonoBehaviour
 
 
             // Picks one of two background tracks at random, each with equal chance.
-            int keyCodeNum = Random.Range(0, 2);
-        if (keyCodeNum == 0)
+            int randomIndex = Random.Range(0, 2);
+        if (randomIndex == 0)
         {    AudioManager.Instance.PlayMusic("Event_bgm_10"); }
         else
         { AudioManager.Instance.PlayMusic("Event_bgm_11"); }
@@ -175,8 +175,8 @@ public class BuildManager : MonoBehaviour
             btn_Start.SetActive(false);
             imageTitle.SetActive(false);
             gameStart = true;
-                int keyCodeNum = Random.Range(0, 2);
-        if (keyCodeNum == 0)
+                int randomIndex = Random.Range(0, 2);
+        if (randomIndex == 0)
         {    AudioManager.Instance.PlaySound("air_ui_select");}
         else
         { AudioManager.Instance.PlaySound("air_ui_click"); }
@@ -733,8 +733,8 @@ private void def_StartGame()
 //开局按钮
         public void def_button_startGame()
         {
-int keyCodeNum = Random.Range(0, 2);
-        if (keyCodeNum == 0)
+int randomIndex = Random.Range(0, 2);
+        if (randomIndex == 0)
         {    AudioManager.Instance.PlaySound("air_ui_select");}
         else
         { AudioManager.Instance.PlaySound("air_ui_click");}
@@ -749,8 +749,8 @@ gameStart = true;
         //重开游戏按钮
         public void def_reStartGame()
         {
-int keyCodeNum = Random.Range(0, 2);
-        if (keyCodeNum == 0)
+int randomIndex = Random.Range(0, 2);
+        if (randomIndex == 0)
         {    AudioManager.Instance.PlaySound("air_ui_select");}
         else
         { AudioManager.Instance.PlaySound("air_ui_click");}
