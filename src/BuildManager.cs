@@ -515,12 +515,12 @@ SetDisplayedNumber2(TimeObj2,shootNum);
         currentIndex = 0;
         for (int i = 0; i < tipButtom.Length; i++)
         {
-            int spriteNum2 = Random.Range(0, tipButtomSprite.Length);
+            int spriteIndex = Random.Range(0, tipButtomSprite.Length);
             // Each index is added as one character, so the parse below only works while
             // tipButtomSprite has at most 10 sprites.
-            orderNum += spriteNum2.ToString();
+            orderNum += spriteIndex.ToString();
 
-tipButtom[i].GetComponent<SpriteRenderer>().sprite = tipButtomSprite[spriteNum2];
+tipButtom[i].GetComponent<SpriteRenderer>().sprite = tipButtomSprite[spriteIndex];
         }
 
 
@@ -564,7 +564,7 @@ tipButtom[i].GetComponent<SpriteRenderer>().sprite = tipButtomSprite[spriteNum2]
             // 获取数字对应的图片
             char digit = numberStr[i];
 
-            int digit2;
+            int digitValue;
             string digitName;
             Sprite digitSprite;
             // The decimal point uses the digit_dain sprite; every other character is taken as a
@@ -576,10 +576,10 @@ tipButtom[i].GetComponent<SpriteRenderer>().sprite = tipButtomSprite[spriteNum2]
             else
             {
                 
-            digit2 = int.Parse(digit.ToString());
+            digitValue = int.Parse(digit.ToString());
                 //生成最终的图片名称
 
-            digitName = numberName + digit2.ToString();
+            digitName = numberName + digitValue.ToString();
 
             digitSprite = GetSpriteByName(digitName);
             }
@@ -623,7 +623,7 @@ tipButtom[i].GetComponent<SpriteRenderer>().sprite = tipButtomSprite[spriteNum2]
             // 获取数字对应的图片
             char digit = numberStr[i];
 
-            int digit2;
+            int digitValue;
             string digitName;
             Sprite digitSprite;
             if (digit.ToString() == ".")
@@ -633,10 +633,10 @@ tipButtom[i].GetComponent<SpriteRenderer>().sprite = tipButtomSprite[spriteNum2]
             else
             {
                 
-            digit2 = int.Parse(digit.ToString());
+            digitValue = int.Parse(digit.ToString());
                 //生成最终的图片名称
 
-            digitName = numberName + digit2.ToString();
+            digitName = numberName + digitValue.ToString();
 
             digitSprite = GetSpriteByName2(digitName);
             }
