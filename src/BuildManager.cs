@@ -939,7 +939,6 @@ SetDisplayedNumber2(TimeObj2,shootNum);
 
         public void def_go_my()
         {
-        var url = "https://creator.example/";
-        Application.OpenURL(url);
+        Application.OpenURL("https://creator.example/");
         }
 }
